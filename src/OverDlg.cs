@@ -1,4 +1,5 @@
 using UnityEngine;
+using IceEngine.Interfaces;
 using IceEngine.Patterns;
 using GameCommon;
 

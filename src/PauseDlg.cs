@@ -1,4 +1,5 @@
 using UnityEngine;
+using IceEngine.Interfaces;
 using System.Collections;
 using IceEngine.Patterns;
 using System.Collections.Generic;

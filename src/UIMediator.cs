@@ -8,6 +8,25 @@ using GameCommon;
 /// Routes UI notifications to cached dialogs and the audio player.
 /// </summary>
 public class UIMediator : Mediator {
+
+	// 13 (hides car select), 17 and 21 are sent by number and stay free here. PoliceCar sends
+	// PLAY_SOUND as 1.
+	public const int PLAY_SOUND = 1;
+	public const int PLAYLOOPING_SOUND = 2;
+	public const int SHOW_MAIN_MENU = 3;
+	public const int HIDE_MAIN_MENU = 4;
+	public const int HELP = 5;
+	public const int HIDE_HELP = 6;
+	public const int GAME_MENU = 7;
+	public const int NOT_ENOUGH_GOLD = 8;
+	public const int UI_SOUND_OFF = 9;
+	public const int CHANGE_SCENE = 10;
+	public const int RANKING = 11;
+	public const int UI_LOAD_LOCAL_SCORE = 12;
+	public const int UI_QUIT_GAME = 14;
+	public const int UI_RATE = 15;
+	public const int START_GAME_AFTER_CHOOSE_CAR = 16;
+	public const int SHOW_LIFE_AD = 18;
  
 	IceAudio audio;
 	Loading loading ;

@@ -1,0 +1,16 @@
+using IceEngine.Interfaces;
+
+namespace IceEngine.Patterns
+{
+	public class Notification : INotification
+	{
+		public Notification(int name, object body = null)
+		{
+			Name = name;
+			Body = body;
+		}
+
+		public int Name { get; private set; }
+		public object Body { get; private set; }
+	}
+}
