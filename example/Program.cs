@@ -14,14 +14,20 @@ public static partial class Program
 
 	public static void Main()
 	{
+		Init();
+		string line;
+		while ((line = Console.ReadLine()) != null) Run(line.Trim());
+	}
+
+	/// <summary>Hands on the social bridge and registers the prefabs, as the engine's start does.</summary>
+	public static void Init()
+	{
 		MsgFacade.FB = new SocialBridge();
 		Engine.loader = Build;
 		cars = new[] { Prefab("Classic", .5f, 2, 4), Prefab("Muscle", .5f, 2, 4), Prefab("Sport", .4f, 2, 4), Prefab("Super", .4f, 2, 4) };
 		npcCars = new[] { Prefab("Sedan", .5f, 2, 4), Prefab("Van", .8f, 2, 5), Prefab("Truck", 1, 2.5f, 8) };
 		Prefab("PoliceCar", .5f, 2, 4).AddComponent<AudioSource>();
 		foreach (string item in Global.ITEM_NAME) Prefab(item, 1, 1, 1);
-		string line;
-		while ((line = Console.ReadLine()) != null) Run(line.Trim());
 	}
 
 	/// <summary>Runs one command: load, click, type, back, wait, show or quit.</summary>
