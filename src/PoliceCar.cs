@@ -131,11 +131,11 @@ public class PoliceCar : Car
 		// zero over 0.5 seconds, then disposes it and drops it from the list.
 		if (!active || IsCollider)
 		{
-			Car car;
-			// Walks backwards so RemoveAt does not skip entries.
+			// Walks backwards so RemoveAt does not skip entries. Each pass has its own car, so each
+			// tween's completion disposes the car it slowed.
 			for (int i = Car.activeCars.Count - 1; i >= 0; i--)
 			{
-				car = Car.activeCars[i];
+				Car car = Car.activeCars[i];
 				if (car == null || car.transform == null)
 				{
 					Car.activeCars.RemoveAt(i);
