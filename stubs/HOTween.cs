@@ -1,3 +1,3 @@
 // Stand-in for HOTween: three scripts import these namespaces and call nothing from them.
-namespace Holoville.HOTween { class Unused { } }
-namespace Holoville.HOTween.Core { class Unused { } }
+namespace Holoville.HOTween { }
+namespace Holoville.HOTween.Core { }

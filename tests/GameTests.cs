@@ -77,6 +77,7 @@ public class GameTests : SceneTest
 		Car car = CarAt(police.GetX(), police.GetZ() + 1);
 		for (int i = 0; i < 3; i++) Car.UpdateCars(police);
 		Assert.True(police.IsCollider && car.IsCollider);
+		Assert.Contains("play collision", log.ToString());
 		Assert.NotNull(car.transform.GetComponent<Rigidbody>());
 		Car.UpdateCars(police);
 		Run("wait 0.6");
