@@ -65,9 +65,8 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (Component c in Engine.Behaviours(typeof(Component)))
-				if (type.IsInstanceOfType(c)) return c;
-			return null;
+			List<Component> found = Engine.Components(type);
+			return found.Count > 0 ? found[0] : null;
 		}
 	}
 
@@ -161,14 +160,14 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			foreach (Component c in Engine.Behaviours(typeof(Transform)))
+			foreach (Component c in Engine.Components(typeof(Transform)))
 				if (c.name == name) return c.gameObject;
 			return null;
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			foreach (Component c in Engine.Behaviours(typeof(Transform)))
+			foreach (Component c in Engine.Components(typeof(Transform)))
 				if (c.gameObject.tag == tag) return c.gameObject;
 			return null;
 		}
@@ -405,7 +404,7 @@ namespace UnityEngine
 		public static event Action onFrame;
 		static bool loading;
 
-		internal static List<Component> Behaviours(Type type)
+		internal static List<Component> Components(Type type)
 		{
 			List<Component> list = new List<Component>();
 			foreach (GameObject go in roots.ToArray()) Collect(go, type, list);
@@ -422,7 +421,7 @@ namespace UnityEngine
 		internal static void Wake()
 		{
 			if (loading) return;
-			foreach (MonoBehaviour b in Behaviours(typeof(MonoBehaviour)))
+			foreach (MonoBehaviour b in Components(typeof(MonoBehaviour)))
 				if (!b.awoken && b.gameObject.activeInHierarchy) { b.awoken = true; b.Call("Awake"); }
 		}
 
@@ -450,7 +449,7 @@ namespace UnityEngine
 			Time.deltaTime = dt;
 			Time.time += dt;
 			Time.frameCount++;
-			List<Component> list = Behaviours(typeof(MonoBehaviour));
+			List<Component> list = Components(typeof(MonoBehaviour));
 			foreach (MonoBehaviour b in list)
 				if (b.enabled && !b.started && b.gameObject.activeInHierarchy) { b.started = true; b.Call("Start"); }
 			foreach (MonoBehaviour b in list)
