@@ -295,7 +295,7 @@ namespace UnityEngine
 		public Font(string name) { this.name = name; }
 	}
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum FontStyle { Normal }
 	public enum KeyCode { None, Escape }
 
 	public class ExecuteInEditMode : Attribute { }

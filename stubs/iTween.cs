@@ -1,4 +1,4 @@
-// Stand-in for iTween: MoveBy and RotateBy (in whole turns) move the object over time with their easing,
+// Stand-in for iTween: MoveBy and RotateBy (in whole turns) move the object over one second with their easing,
 // delay and ping-pong loop, as a behaviour on the object.
 using System;
 using System.Collections;
@@ -9,7 +9,7 @@ public class iTween : MonoBehaviour
 	Vector3 amount, start;
 	bool rotate, pingPong;
 	string ease;
-	float delay, time = 1, t;
+	float delay, t;
 	int dir = 1;
 
 	public static Hashtable Hash(params object[] args)
@@ -31,7 +31,6 @@ public class iTween : MonoBehaviour
 		it.ease = (string)args["easeType"];
 		it.pingPong = (string)args["loopType"] == "pingPong";
 		it.delay = num("delay");
-		if (args.ContainsKey("time")) it.time = num("time");
 	}
 
 	static float Ease(string type, float t)
@@ -48,7 +47,7 @@ public class iTween : MonoBehaviour
 	{
 		if (delay > 0) { delay -= Time.deltaTime; return; }
 		if (t == 0 && dir == 1) start = rotate ? transform.eulerAngles : transform.position;
-		t += dir * Time.deltaTime / time;
+		t += dir * Time.deltaTime;
 		if (t >= 1 || t <= 0)
 		{
 			t = Math.Max(0, Math.Min(1, t));
