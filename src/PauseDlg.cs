@@ -33,9 +33,9 @@ public class PauseDlg : BasePopupUI {
 		}
 		
 		int i = 0;
-		Go.killAllTweensWithTarget(transform);
 		foreach(Transform t in btns)
 		{
+			Go.killAllTweensWithTarget(t);
 			Vector3 v = originPositions[i];
 			// Each later button starts further out and travels longer: button 0 starts 1000 left
 			// over 0.3s, button 2 starts 2000 left over 0.5s.
