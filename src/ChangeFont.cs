@@ -11,7 +11,7 @@ public class ChangeFont : MonoBehaviour
     /// <summary>
     /// Never reset, so the logged count keeps rising across passes.
     /// </summary>
-    int cout = 0;
+    int count = 0;
 
     public bool ugui = true;
     // Update is called once per frame
@@ -47,8 +47,8 @@ public class ChangeFont : MonoBehaviour
 
             label.font = newFont;
             label.fontStyle = FontStyle.Normal;
-            cout++;
-            Debug.LogError("fuck " + cout);
+            count++;
+            Debug.LogError("fuck " + count);
         }
         // Each parent is changed before its children, depth first.
         for (int i = 0, imax = trans.childCount; i < imax; ++i)
@@ -67,8 +67,8 @@ public class ChangeFont : MonoBehaviour
             
             label.trueTypeFont = newFont;
             label.fontStyle = FontStyle.Normal;
-            cout++;
-            Debug.LogError("fuck " + cout);
+            count++;
+            Debug.LogError("fuck " + count);
         }
         for (int i = 0, imax = trans.childCount; i < imax; ++i)
         {

@@ -199,7 +199,7 @@ public class PoliceCar : Car
 					}
 					// 默认移动
 					Speed = Global.START_CAR_SPEED.z * 0.5f;
-					CheckCollisition();
+					CheckCollision();
 					pos.z += Speed * Time.deltaTime;
 					transform.position = pos;
 				}
@@ -212,7 +212,7 @@ public class PoliceCar : Car
 		}
 	}
 	
-	private void CheckCollisition()
+	private void CheckCollision()
 	{
     	Car car = null;
     	for (int i = Car.activeCars.Count - 1; i >= 0; i--)
@@ -233,15 +233,15 @@ public class PoliceCar : Car
     				car.IsCollider = true;
     				car.Speed = 0;
     				Car.AddRigidOnCar(car);
-    				Rigidbody rigitBody = transform.GetComponent<Rigidbody>();
-    				if (rigitBody == null)
+    				Rigidbody rigidBody = transform.GetComponent<Rigidbody>();
+    				if (rigidBody == null)
     				{
-    					rigitBody = transform.gameObject.AddComponent<Rigidbody>();
+    					rigidBody = transform.gameObject.AddComponent<Rigidbody>();
     				}
     				// Pushes the police car sideways along its own z axis, with the sign set by
     				// its turn direction, and gives a random spin.
-    				rigitBody.AddRelativeForce(new Vector3(0, 0, dir == TURN_DIR.RIGHT ? 12 : -12));
-    				rigitBody.AddTorque(new Vector3(0, UnityEngine.Random.Range(0, 360), 0));
+    				rigidBody.AddRelativeForce(new Vector3(0, 0, dir == TURN_DIR.RIGHT ? 12 : -12));
+    				rigidBody.AddTorque(new Vector3(0, UnityEngine.Random.Range(0, 360), 0));
     				// Stops after the first hit, so one check crashes into at most one car.
     				break;
     			}
@@ -277,10 +277,10 @@ public class PoliceCar : Car
 			_state = 0;
 			// Starts the 10-second wait that Active() checks.
 			_lastDeactiveTime = Time.time;
-			Rigidbody rigitBody = transform.GetComponent<Rigidbody>();
-			if (rigitBody != null)
+			Rigidbody rigidBody = transform.GetComponent<Rigidbody>();
+			if (rigidBody != null)
 			{
-				GameObject.Destroy(rigitBody);
+				GameObject.Destroy(rigidBody);
 			}
 			SetActive(false, true);
 		}
