@@ -22,7 +22,7 @@ public class NpcCar : Car
 			{
 				// Returns the car to pool 200 + Type; the guard on transform keeps a disposed car
 				// from being added again.
-				SafeObjPool<GameObject>.Add(200 + (int) Type, transform.gameObject);
+				SafeObjPool<GameObject>.Add(200 + Type, transform.gameObject);
 			}
 		}
 	}

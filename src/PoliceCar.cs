@@ -194,7 +194,6 @@ public class PoliceCar : Car
 					}
 					else 
 					{
-						pos.x = pos.x;
 						Turn(TURN_DIR.NORMAL);
 					}
 					// 默认移动
