@@ -225,7 +225,7 @@ public class PoliceCar : Car
     		{
     			if (car.collider.bounds.Intersects(this.collider.bounds))
     			{
-					Facade.Instance.SendNotification(1, Global.AU_GAME.collision);
+					Facade.Instance.SendNotification(UIMediator.PLAY_SOUND, Global.AU_GAME.collision);
     				IsCollider = true;
     				Speed = 0;
 

@@ -9,8 +9,7 @@ using GameCommon;
 /// </summary>
 public class UIMediator : Mediator {
 
-	// 13 (hides car select), 17 and 21 are sent by number and stay free here. PoliceCar sends
-	// PLAY_SOUND as 1.
+	// 13 (hides car select), 17 and 21 are sent by number and stay free here.
 	public const int PLAY_SOUND = 1;
 	public const int PLAYLOOPING_SOUND = 2;
 	public const int SHOW_MAIN_MENU = 3;
