@@ -27,11 +27,11 @@ public class SceneObject : MonoBehaviour, System.IDisposable
 				if (m == null)
 				{
 					Transform grandChild = null;
-					for (int idx = 0; idx < transform.childCount; ++idx)
+					for (int childIdx = 0; childIdx < transform.childCount; ++childIdx)
 					{
-						if (transform.GetChild(idx).name == "Road")
+						if (transform.GetChild(childIdx).name == "Road")
 						{
-							grandChild = transform.GetChild(idx).Find("Object");
+							grandChild = transform.GetChild(childIdx).Find("Object");
 							if (grandChild != null)
 							{
 								m = grandChild.GetComponent<MeshRenderer>();
@@ -44,13 +44,13 @@ public class SceneObject : MonoBehaviour, System.IDisposable
 								else
 								{
 									Debug.LogError("get scene width error! MeshRenderer is Null! at " + transform.name
-									               + ", child: " + transform.GetChild(idx).name + ", childIdx: " + idx);
+									               + ", child: " + transform.GetChild(childIdx).name + ", childIdx: " + childIdx);
 								}
 							}
 							else
 							{
 								Debug.LogError("get scene width error! Object is Null! at " + transform.name
-								               + ", child: " + transform.GetChild(idx).name + ", childIdx: " + idx);
+								               + ", child: " + transform.GetChild(childIdx).name + ", childIdx: " + childIdx);
 							}
 						} // end if
 					}// end for
